@@ -1776,7 +1776,7 @@ public class BoardManager
 				int randomIndex = 0;
 				GameObject temp;
 
-				foreach (GameObject item in answers) {
+				foreach (GameObject item in answers.ToArray()) {
 						temp = answers[i];
 					
 						randomIndex = UnityEngine.Random.Range(0, answers.Count);

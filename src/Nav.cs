@@ -41,6 +41,22 @@ public class Nav : MonoBehaviour {
 		Application.Quit ();
 	}
 
+	public void btnReset(){
+		boardManager.reset ();
+	}
+
+	public void btnEarnCoins(){
+		boardManager.earnCoins ();
+	}
+
+	public void btnCloseBuyPanel(){
+		boardManager.hideBuyPanel ();
+	}
+
+	public void btnCloseErrorMsg(){
+		boardManager.hideErrorMsgPanel ();
+	}
+
 
 
 	public void drpFilterChange(){

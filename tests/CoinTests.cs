@@ -1,0 +1,91 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class CoinTests
+{
+	static GameObject BuyPanel { get { return Game.Tagged ("pnlBuyFullVer").transform.GetChild (0).gameObject; } }
+	static GameObject ErrorPanel { get { return Game.Tagged ("pnlBuyFullVer").transform.GetChild (1).gameObject; } }
+
+	static bool ControlsEnabled ()
+	{
+		return BoardManager.Instance ().groupFilter.GetComponent<Dropdown> ().interactable && Game.Find<Button> ("actionButtons", "btnHome").interactable;
+	}
+
+	[Fact]
+	public void RunningOutShowsTheBuyPanelAndWatchingAnAdEarnsTenSavedCoins ()
+	{
+		Game.Open ();
+		for (int click = 0; click < 25; click++)
+			Game.Select ("US");
+		Assert.Equal (0f, Game.Coins);
+		Assert.False (BuyPanel.activeSelf);
+
+		Game.Select ("US");
+
+		Assert.True (BuyPanel.activeSelf);
+		Assert.False (ControlsEnabled ());
+
+		Game.Click ("pnlBuyFullVer", "pnlBuy/btnEarnCoins");
+
+		Assert.Equal (10f, Game.Coins);
+		Assert.Equal ("10", Game.Text ("txtAvailableCoins"));
+		Assert.False (BuyPanel.activeSelf);
+		Assert.True (ControlsEnabled ());
+		BoardManager.localPlayerData = null;
+		BoardManager.LoadData ();
+		Assert.Equal (10f, Game.Coins);
+	}
+
+	[Fact]
+	public void TheBuyPanelClosesWithoutCoinsAndAFailedAdShowsTheErrorPanel ()
+	{
+		Game.Open ();
+		Game.Coins = 0;
+		Game.Select ("US");
+		Game.Click ("pnlBuyFullVer", "pnlBuy/btnClose");
+		Assert.False (BuyPanel.activeSelf);
+		Assert.True (ControlsEnabled ());
+		Assert.Equal (0f, Game.Coins);
+
+		TelvarenAdManager.Instance ().HandleOnAdFailedToLoad (null, EventArgs.Empty);
+
+		Assert.True (ErrorPanel.activeSelf);
+		Assert.False (ControlsEnabled ());
+
+		Game.Click ("pnlBuyFullVer", "pnlError/btnClose");
+
+		Assert.False (ErrorPanel.activeSelf);
+		Assert.True (ControlsEnabled ());
+	}
+
+	[Fact]
+	public void TheBannerShowsInTheFreeEdition ()
+	{
+		BoardManager boardManager = Game.Open ();
+
+		Assert.Contains ("Banner shown", Game.Printed (boardManager.showBanner));
+	}
+
+	[Fact]
+	public void TheScoreboardShowsThePlayersFiguresAfterACoinCheck ()
+	{
+		Game.Open ();
+		Game.Click ("pnlFindContryGame", "btnStartGame");
+		GameObject asked = Game.Tagged ("pnlQuestion").GetComponent<Question> ().answer;
+		foreach (Answer option in Game.Tagged ("pnlAnswerOptions").GetComponentsInChildren<Answer> ())
+			if (option.answer == asked)
+				option.OnPointerClick (null);
+
+		Game.Select ("BR");
+		Game.Select ("BR");
+
+		string rewards = "pnlScoreBoard/pnlRewards/pnlRewards/pnlRewards/";
+		Assert.Equal ("49", Game.Find<Text> ("scoreBoardPanel", rewards + "pnlAvailableRewards/txtAvailableRewards").text);
+		Assert.Equal ("8.33%", Game.Find<Text> ("scoreBoardPanel", rewards + "pnlCountriesExplored/txtCountriesExplored").text);
+		Assert.Equal ("1", Game.Find<Text> ("scoreBoardPanel", rewards + "pnlQuizCovered/txtQuizCovered").text);
+		Assert.Equal ("1", Game.Find<Text> ("scoreBoardPanel", rewards + "pnlQuizAns/txtQuizAns").text);
+		Assert.Equal ("5", Game.Find<Text> ("scoreBoardPanel", rewards + "pnlQuizRE/txtQuizRewardsEarned").text);
+	}
+}
