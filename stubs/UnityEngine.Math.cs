@@ -40,7 +40,6 @@ namespace UnityEngine
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals (object other) { return other is Vector3 && this == (Vector3)other; }
 		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () ^ z.GetHashCode (); }
-		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
@@ -98,14 +97,10 @@ namespace UnityEngine
 		}
 	}
 
+	// Sizes and places are not drawn here.
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
-		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect (float x, float y, float width, float height) { }
 	}
 
 	public class RectOffset

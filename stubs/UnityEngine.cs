@@ -143,7 +143,6 @@ namespace UnityEngine
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
 		public T GetComponentInChildren<T> () { return gameObject.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T> (); }
-		public T GetComponentInParent<T> () { return gameObject.GetComponentInParent<T> (); }
 
 		internal virtual Component CopyFor (GameObject owner)
 		{
