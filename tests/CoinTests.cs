@@ -8,11 +8,6 @@ public class CoinTests
 	static GameObject BuyPanel { get { return Game.Tagged ("pnlBuyFullVer").transform.GetChild (0).gameObject; } }
 	static GameObject ErrorPanel { get { return Game.Tagged ("pnlBuyFullVer").transform.GetChild (1).gameObject; } }
 
-	static bool ControlsEnabled ()
-	{
-		return BoardManager.Instance ().groupFilter.GetComponent<Dropdown> ().interactable && Game.Find<Button> ("actionButtons", "btnHome").interactable;
-	}
-
 	[Fact]
 	public void RunningOutShowsTheBuyPanelAndWatchingAnAdEarnsTenSavedCoins ()
 	{
@@ -25,14 +20,14 @@ public class CoinTests
 		Game.Select ("US");
 
 		Assert.True (BuyPanel.activeSelf);
-		Assert.False (ControlsEnabled ());
+		Assert.False (Game.ControlsEnabled ());
 
 		Game.Click ("pnlBuyFullVer", "pnlBuy/btnEarnCoins");
 
 		Assert.Equal (10f, Game.Coins);
 		Assert.Equal ("10", Game.Text ("txtAvailableCoins"));
 		Assert.False (BuyPanel.activeSelf);
-		Assert.True (ControlsEnabled ());
+		Assert.True (Game.ControlsEnabled ());
 		BoardManager.localPlayerData = null;
 		BoardManager.LoadData ();
 		Assert.Equal (10f, Game.Coins);
@@ -46,18 +41,18 @@ public class CoinTests
 		Game.Select ("US");
 		Game.Click ("pnlBuyFullVer", "pnlBuy/btnClose");
 		Assert.False (BuyPanel.activeSelf);
-		Assert.True (ControlsEnabled ());
+		Assert.True (Game.ControlsEnabled ());
 		Assert.Equal (0f, Game.Coins);
 
 		TelvarenAdManager.Instance ().HandleOnAdFailedToLoad (null, EventArgs.Empty);
 
 		Assert.True (ErrorPanel.activeSelf);
-		Assert.False (ControlsEnabled ());
+		Assert.False (Game.ControlsEnabled ());
 
 		Game.Click ("pnlBuyFullVer", "pnlError/btnClose");
 
 		Assert.False (ErrorPanel.activeSelf);
-		Assert.True (ControlsEnabled ());
+		Assert.True (Game.ControlsEnabled ());
 	}
 
 	[Fact]
@@ -73,10 +68,7 @@ public class CoinTests
 	{
 		Game.Open ();
 		Game.Click ("pnlFindContryGame", "btnStartGame");
-		GameObject asked = Game.Tagged ("pnlQuestion").GetComponent<Question> ().answer;
-		foreach (Answer option in Game.Tagged ("pnlAnswerOptions").GetComponentsInChildren<Answer> ())
-			if (option.answer == asked)
-				option.OnPointerClick (null);
+		QuizTests.Right ().OnPointerClick (null);
 
 		Game.Select ("BR");
 		Game.Select ("BR");

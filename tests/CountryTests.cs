@@ -7,12 +7,6 @@ public class CountryTests
 {
 	static Vector3 Mount { get { return Game.Tagged ("mainScreenMount").transform.position; } }
 
-	static bool ControlsEnabled ()
-	{
-		return BoardManager.Instance ().groupFilter.GetComponent<Dropdown> ().interactable
-			&& Game.Find<Button> ("buttonsPanel", "US").interactable && Game.Find<Button> ("actionButtons", "btnLeft").interactable;
-	}
-
 	[Fact]
 	public void SelectingACountryShowsItsFactsAndFlagAndFliesTheCameraToIt ()
 	{
@@ -31,13 +25,13 @@ public class CountryTests
 		Assert.Equal ("jp", flag.sprite.texture.name);
 		Assert.Equal ("InActive", Game.Find<MeshRenderer> ("map", "US").materials [0].name);
 		Assert.Equal ("Active", Game.Find<MeshRenderer> ("map", "JP").materials [0].name);
-		Assert.False (ControlsEnabled ());
+		Assert.False (Game.ControlsEnabled ());
 
 		MapScreen.Frames (12);
 
 		Vector3 japan = Game.Tagged ("map").transform.FindChild ("JP").position;
 		Assert.True (Camera.main.transform.position == new Vector3 (japan.x, japan.y, japan.z - 30f));
-		Assert.True (ControlsEnabled ());
+		Assert.True (Game.ControlsEnabled ());
 	}
 
 	[Fact]

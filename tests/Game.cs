@@ -41,6 +41,13 @@ static class Game
 
 	public static void Select (string countryCode) { Click ("buttonsPanel", countryCode); }
 
+	// The dropdowns, the country list and Nav's buttons, which disableScript switches off.
+	public static bool ControlsEnabled ()
+	{
+		return BoardManager.Instance ().groupFilter.GetComponent<Dropdown> ().interactable
+			&& Find<Button> ("buttonsPanel", "US").interactable && Find<Button> ("actionButtons", "btnLeft").interactable;
+	}
+
 	public static float Coins { get { return BoardManager.getPlayerData ().availableCoins; } set { BoardManager.getPlayerData ().availableCoins = value; } }
 
 	public static string[] Listed ()

@@ -7,7 +7,7 @@ public class QuizTests
 {
 	static Answer[] Options () { return Game.Tagged ("pnlAnswerOptions").GetComponentsInChildren<Answer> (); }
 
-	static Answer Right ()
+	internal static Answer Right ()
 	{
 		GameObject asked = Game.Tagged ("pnlQuestion").GetComponent<Question> ().answer;
 		return Options ().Single (option => option.answer == asked);
