@@ -103,7 +103,7 @@ public class ListTests
 	[Fact]
 	public void TheOceanLayerHidesTheLabelsForACoinAndSwitchingItOffRestoresThem ()
 	{
-		Game.Open ();
+		BoardManager boardManager = Game.Open ();
 		Toggle ocean = Game.Tagged ("fOcean").GetComponent<Toggle> ();
 		GameObject us = Game.Tagged ("map").transform.FindChild ("US").gameObject;
 
@@ -122,6 +122,7 @@ public class ListTests
 		Assert.True (us.transform.GetChild (0).gameObject.activeSelf && us.transform.GetChild (1).gameObject.activeSelf);
 		Assert.Equal ("Active", us.GetComponent<MeshRenderer> ().materials [0].name);
 		Assert.Equal (49f, Game.Coins);
+		Assert.InRange (int.Parse (boardManager.ps.GetComponent<Renderer> ().material.mainTexture.name), 1, 13);
 	}
 
 	[Fact]
