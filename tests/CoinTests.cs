@@ -5,7 +5,6 @@ using Xunit;
 
 public class CoinTests
 {
-	static GameObject BuyPanel { get { return Game.Tagged ("pnlBuyFullVer").transform.GetChild (0).gameObject; } }
 	static GameObject ErrorPanel { get { return Game.Tagged ("pnlBuyFullVer").transform.GetChild (1).gameObject; } }
 
 	[Fact]
@@ -15,18 +14,18 @@ public class CoinTests
 		for (int click = 0; click < 25; click++)
 			Game.Select ("US");
 		Assert.Equal (0f, Game.Coins);
-		Assert.False (BuyPanel.activeSelf);
+		Assert.False (Game.BuyPanel.activeSelf);
 
 		Game.Select ("US");
 
-		Assert.True (BuyPanel.activeSelf);
+		Assert.True (Game.BuyPanel.activeSelf);
 		Assert.False (Game.ControlsEnabled ());
 
 		Game.Click ("pnlBuyFullVer", "pnlBuy/btnEarnCoins");
 
 		Assert.Equal (10f, Game.Coins);
 		Assert.Equal ("10", Game.Text ("txtAvailableCoins"));
-		Assert.False (BuyPanel.activeSelf);
+		Assert.False (Game.BuyPanel.activeSelf);
 		Assert.True (Game.ControlsEnabled ());
 		BoardManager.localPlayerData = null;
 		BoardManager.LoadData ();
@@ -40,7 +39,7 @@ public class CoinTests
 		Game.Coins = 0;
 		Game.Select ("US");
 		Game.Click ("pnlBuyFullVer", "pnlBuy/btnClose");
-		Assert.False (BuyPanel.activeSelf);
+		Assert.False (Game.BuyPanel.activeSelf);
 		Assert.True (Game.ControlsEnabled ());
 		Assert.Equal (0f, Game.Coins);
 

@@ -50,7 +50,7 @@ public class CountryTests
 		Game.Coins = 1;
 		Game.Select ("CA");
 
-		Assert.True (Game.Tagged ("pnlBuyFullVer").transform.GetChild (0).gameObject.activeSelf);
+		Assert.True (Game.BuyPanel.activeSelf);
 		Assert.Equal ("Brazil", Game.Text ("countryName"));
 		Assert.DoesNotContain ("CA", BoardManager.getPlayerData ().countriesVisited);
 	}

@@ -41,6 +41,9 @@ static class Game
 
 	public static void Select (string countryCode) { Click ("buttonsPanel", countryCode); }
 
+	// The buy panel, child 0 of pnlBuyFullVer, which checkAvailableCoins shows when coins run short.
+	public static GameObject BuyPanel { get { return Tagged ("pnlBuyFullVer").transform.GetChild (0).gameObject; } }
+
 	// The dropdowns, the country list and Nav's buttons, which disableScript switches off.
 	public static bool ControlsEnabled ()
 	{

@@ -8,6 +8,9 @@ public class ListTests
 	static Dropdown GroupFilter { get { return BoardManager.Instance ().groupFilter.GetComponent<Dropdown> (); } }
 	static GameObject Adjust { get { return Game.Tagged ("pnlFilter").transform.FindChild ("adj/pnlAdj").gameObject; } }
 
+	// Presses btnFilterUp or btnFilterDown beside the filter's value.
+	static void Step (string button) { Game.Click ("pnlFilter", "adj/pnlAdj/pnlControls/pnlContr/pnlCtrls/" + button); }
+
 	[Fact]
 	public void SearchListsTheNamesThatHoldTheTextAndClearingListsAllAgain ()
 	{
@@ -37,7 +40,7 @@ public class ListTests
 
 		MapScreen.Frames (1);
 		Game.Choose (BoardManager.filterCondition, ">=", nav => nav.onFilterConditionChange ());
-		Game.Click ("pnlFilter", "adj/pnlAdj/pnlControls/pnlContr/pnlCtrls/btnFilterDown");
+		Step ("btnFilterDown");
 
 		Assert.Equal ("15.48", BoardManager.Instance ().txtFilterAdj.text);
 		Assert.Equal (new[] { "AE", "AU" }, Game.Listed ());
@@ -46,8 +49,8 @@ public class ListTests
 		Game.Choose (BoardManager.filterCondition, "<=", nav => nav.onFilterConditionChange ());
 		Assert.Equal (new[] { "AD", "AR", "AU", "BR", "CA", "DE", "EG", "IN", "JP", "NG", "US" }, Game.Listed ());
 
-		Game.Click ("pnlFilter", "adj/pnlAdj/pnlControls/pnlContr/pnlCtrls/btnFilterUp");
-		Game.Click ("pnlFilter", "adj/pnlAdj/pnlControls/pnlContr/pnlCtrls/btnFilterUp");
+		Step ("btnFilterUp");
+		Step ("btnFilterUp");
 		Assert.Equal ("20.7", BoardManager.Instance ().txtFilterAdj.text);
 	}
 
@@ -59,7 +62,7 @@ public class ListTests
 		MapScreen.Frames (1);
 
 		for (int click = 0; click < 12; click++)
-			Game.Click ("pnlFilter", "adj/pnlAdj/pnlControls/pnlContr/pnlCtrls/btnFilterDown");
+			Step ("btnFilterDown");
 
 		Assert.Equal (1, BoardManager.filterRangeIndex);
 		Assert.Equal ("69.66", BoardManager.Instance ().txtFilterAdj.text);
@@ -97,7 +100,7 @@ public class ListTests
 		Assert.Equal (0, GroupFilter.value);
 		Assert.Equal (0, boardManager.drpContinents.value);
 		Assert.Equal (12, Game.Listed ().Length);
-		Assert.True (Game.Tagged ("pnlBuyFullVer").transform.GetChild (0).gameObject.activeSelf);
+		Assert.True (Game.BuyPanel.activeSelf);
 	}
 
 	[Fact]

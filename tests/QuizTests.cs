@@ -85,6 +85,6 @@ public class QuizTests
 
 		Assert.False (BoardManager.isGameOn);
 		Assert.Empty (Options ());
-		Assert.True (Game.Tagged ("pnlBuyFullVer").transform.GetChild (0).gameObject.activeSelf);
+		Assert.True (Game.BuyPanel.activeSelf);
 	}
 }
