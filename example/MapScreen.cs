@@ -3,6 +3,7 @@
 // behaviours. Handlers are wired to the buttons as Unity's inspector would wire them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -54,7 +55,7 @@ public static class MapScreen
 		GameObject map = Make ("map", world, "map");
 		foreach (string[] fields in countries) {
 			GameObject country = Make (fields [2], map);
-			country.transform.position = new Vector3 (365f + float.Parse (fields [13]), 135f + float.Parse (fields [12]), 0f);
+			country.transform.position = new Vector3 (365f + float.Parse (fields [13], CultureInfo.InvariantCulture), 135f + float.Parse (fields [12], CultureInfo.InvariantCulture), 0f);
 			country.AddComponent<Country> ();
 			country.AddComponent<MeshRenderer> ().materials = new Material[] { countryMaterial };
 			Make ("label", country);

@@ -8,6 +8,7 @@ using System.Xml.Linq;
 using Object = UnityEngine.Object;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
+using System.Globalization;
 
 using GoogleMobileAds.Api;
 
@@ -527,7 +528,7 @@ public class BoardManager
 			Player guestPlayer = new Player();
 			guestPlayer.name = "Guest";
 
-			if(availableCoins > 0) {
+			if(pCoins > 0) {
 				guestPlayer.availableCoins = pCoins;
 			}else {
 				guestPlayer.availableCoins = 50;
@@ -604,7 +605,7 @@ public class BoardManager
 						dd.options [dd.value].text, string.Empty);
 			}
 
-			boardManager.buttonsPanel.GetComponent<RectTransform>().anchoredPosition.Set(0,0);
+			boardManager.buttonsPanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,0);
 		}
 
 		public void resetCountryMats() {
@@ -886,15 +887,15 @@ public class BoardManager
 
 				if (dd.options [dd.value].text.Contains ("CO2")) {
 					if (countryDomain.co2Emissions != null && countryDomain.co2Emissions.Length > 0 && !char.IsLetter(countryDomain.co2Emissions.ToCharArray()[0])) {
-							return (float)Math.Round(float.Parse(countryDomain.co2Emissions), 2);
+							return (float)Math.Round(float.Parse(countryDomain.co2Emissions, CultureInfo.InvariantCulture), 2);
 					}
 				}else if (dd.options [dd.value].text.Contains ("Life Expectency")) {
 									if (countryDomain.lifeExpectancy != null && countryDomain.lifeExpectancy.Length > 0 && !char.IsLetter(countryDomain.lifeExpectancy.ToCharArray()[0])) {
-										return (float)Math.Round(float.Parse(countryDomain.lifeExpectancy), 2);
+										return (float)Math.Round(float.Parse(countryDomain.lifeExpectancy, CultureInfo.InvariantCulture), 2);
 									}
 				}else if (dd.options [dd.value].text.Contains ("Forest Area")) {
 									if (countryDomain.forestArea != null && countryDomain.forestArea.Length > 0 && !char.IsLetter(countryDomain.forestArea.ToCharArray()[0])) {
-										return (float)Math.Round(float.Parse(countryDomain.forestArea), 2);
+										return (float)Math.Round(float.Parse(countryDomain.forestArea, CultureInfo.InvariantCulture), 2);
 									}							
 				}
 	
@@ -1023,32 +1024,32 @@ public class BoardManager
 				country.currencyCode = cd.currencyCode;
 	
 				if(cd.birthrate.Length > 1 && !char.IsLetter(cd.birthrate.ToCharArray()[0])) {
-					country.birthrate = Math.Round(float.Parse(cd.birthrate), 2).ToString();
+					country.birthrate = Math.Round(float.Parse(cd.birthrate, CultureInfo.InvariantCulture), 2).ToString();
 				}else {
 					country.birthrate = cd.birthrate;
 				}
 
 				if(cd.deathrate.Length > 1 && !char.IsLetter(cd.deathrate.ToCharArray()[0])) {
-					country.deathrate = Math.Round(float.Parse(cd.deathrate), 2).ToString();
+					country.deathrate = Math.Round(float.Parse(cd.deathrate, CultureInfo.InvariantCulture), 2).ToString();
 				}else {
 					country.deathrate = cd.deathrate;
 				}
 
 
 				if(cd.lifeExpectancy.Length > 1 && !char.IsLetter(cd.lifeExpectancy.ToCharArray()[0])) {
-					country.lifeExpectancy = Math.Round(float.Parse(cd.lifeExpectancy), 2).ToString();
+					country.lifeExpectancy = Math.Round(float.Parse(cd.lifeExpectancy, CultureInfo.InvariantCulture), 2).ToString();
 				}else {
 					country.lifeExpectancy = cd.lifeExpectancy;
 				}
 
 				if(cd.forestArea.Length > 1 && !char.IsLetter(cd.forestArea.ToCharArray()[0])) {
-					country.forestArea = Math.Round(float.Parse(cd.forestArea), 2).ToString();
+					country.forestArea = Math.Round(float.Parse(cd.forestArea, CultureInfo.InvariantCulture), 2).ToString();
 				}else {
 					country.forestArea = cd.forestArea;
 				}
 
 				if(cd.co2Emissions.Length > 1 && !char.IsLetter(cd.co2Emissions.ToCharArray()[0])) {
-					country.co2Emissions = Math.Round(float.Parse(cd.co2Emissions), 2).ToString();
+					country.co2Emissions = Math.Round(float.Parse(cd.co2Emissions, CultureInfo.InvariantCulture), 2).ToString();
 				}else {
 					country.co2Emissions = cd.co2Emissions;
 				}
@@ -1058,7 +1059,7 @@ public class BoardManager
 				country.patentApplications = cd.patentApplications;
 
 				if(cd.electricPowerConsumption.Length > 1 && !char.IsLetter(cd.electricPowerConsumption.ToCharArray()[0])) {
-					country.electricPowerConsumption = Math.Round(float.Parse(cd.electricPowerConsumption), 2).ToString();
+					country.electricPowerConsumption = Math.Round(float.Parse(cd.electricPowerConsumption, CultureInfo.InvariantCulture), 2).ToString();
 				}else {
 					country.electricPowerConsumption = cd.electricPowerConsumption;
 				}
@@ -1285,19 +1286,19 @@ public class BoardManager
 			if(pnl.GetComponent<Country>() != null) {
 						boardManager.displayCountryAttributes(pnl.GetComponent<Country>());
 						trCountry = pnl.transform;
-				}else if(pnl.GetComponent<Country>() != null){
+				}else if(pnl.GetComponentInParent<Country>() != null){
 						boardManager.displayCountryAttributes(pnl.GetComponentInParent<Country>());
 						trCountry = pnl.GetComponentInParent<Country>().gameObject.transform;
 				}
 
 			if(UnityEngine.Debug.isDebugBuild) {
-				UnityEngine.Debug.Log("Requesting flag country code : " + pnl.GetComponent<Country>().countryCode.ToLower() );
+				UnityEngine.Debug.Log("Requesting flag country code : " + pnl.GetComponentInParent<Country>().countryCode.ToLower() );
 			}
-			Texture2D flag = Resources.Load ("TelvarenResources/Materials/Flags/" + pnl.GetComponent<Country>().countryCode.ToLower (), typeof(Texture2D)) as Texture2D;
+			Texture2D flag = Resources.Load ("TelvarenResources/Materials/Flags/" + pnl.GetComponentInParent<Country>().countryCode.ToLower (), typeof(Texture2D)) as Texture2D;
 
 							Camera.main.GetComponent<MenuCameraMove>().mountDistance = boardManager.determineMountPoint(pnl.GetComponentInParent<Country>().countryCode);
 							Camera.main.GetComponent<MenuCameraMove>().selectedCountry = pnl.GetComponentInParent<Country>();
-			 				Camera.main.GetComponent<MenuCameraMove>().mountDistance = pnl.GetComponent<Country>().mountOverride;
+			 				Camera.main.GetComponent<MenuCameraMove>().mountDistance = pnl.GetComponentInParent<Country>().mountOverride;
 
 
 				if(!BoardManager.isGameOn) {
@@ -1330,7 +1331,7 @@ public class BoardManager
 
 	public void loadAllBubbleTextures() {
 		boardManager.bubbleTextures = new List<Texture2D>();
-		Texture2D[] textureArray = (Texture2D[]) Resources.LoadAll("TelvarenResources/Materials/Particle/", typeof(Texture2D[]));
+		Texture2D[] textureArray = Resources.LoadAll("TelvarenResources/Materials/Particle/", typeof(Texture2D)).Cast<Texture2D>().ToArray();
 		 foreach(Texture2D tex in textureArray) {
 			 			boardManager.bubbleTextures.Add(tex);
 		 }
@@ -1662,26 +1663,26 @@ public class BoardManager
 				List<GameObject> answers = new List<GameObject>();
 				List<GameObject> answerOptions = new List<GameObject>();
 
-				int index = UnityEngine.Random.Range(1, removedCounty.Count);
+				int index = UnityEngine.Random.Range(0, removedCounty.Count);
 				Country country = removedCounty.GetRange(index,1)[0];
 
 				answers.Add(country.gameObject);
 				answerOptions.Add(addOption(country.gameObject, country.gameObject));
 				removedCounty.Remove(country);
 
-				index = UnityEngine.Random.Range(1, removedCounty.Count);
+				index = UnityEngine.Random.Range(0, removedCounty.Count);
 				Country country1 = removedCounty.GetRange(index, 1)[0];
 				answers.Add(country1.gameObject);
 				answerOptions.Add(addOption(country1.gameObject, null));
 				removedCounty.Remove(country1);
 
-				index = UnityEngine.Random.Range(1, removedCounty.Count);
+				index = UnityEngine.Random.Range(0, removedCounty.Count);
 				Country country2 = removedCounty.GetRange(index, 1)[0];
 				answers.Add(country2.gameObject);
 				answerOptions.Add(addOption(country2.gameObject, null));
 				removedCounty.Remove(country2);
 
-				index = UnityEngine.Random.Range(1, removedCounty.Count);
+				index = UnityEngine.Random.Range(0, removedCounty.Count);
 				Country country3 = removedCounty.GetRange(index, 1)[0];
 				answers.Add(country3.gameObject);
 				answerOptions.Add(addOption(country3.gameObject, null));

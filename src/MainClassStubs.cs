@@ -75,6 +75,9 @@ public class TouchCamera : MonoBehaviour
 			Touch touchZero = Input.GetTouch(0);
 			Touch touchOne = Input.GetTouch(1);
 			
+			// A pinch ends the pan: the next single touch starts a new one.
+			oldTouchPositions[0] = null;
+
 			// Find the position in the previous frame of each touch.
 			Vector2 touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
 			Vector2 touchOnePrevPos = touchOne.position - touchOne.deltaPosition;

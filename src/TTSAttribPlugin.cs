@@ -67,7 +67,10 @@ public class TTSAttribPlugin : MonoBehaviour
 						Debug.Log("########################################### PLUGIN CLASS NOT INSTATIATED ######################################");
 				}
 			}
-		}catch(System.Exception e){}
+		}catch(System.Exception e){
+			if(Debug.isDebugBuild)
+				Debug.Log(e.Message);
+		}
 	}
 	
 	

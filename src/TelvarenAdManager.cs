@@ -76,8 +76,8 @@ public class TelvarenAdManager {
 	}
 
 	/// <summary>
-	/// Same as RequestInterstitial but with no closed handler, so closing this ad gives no coins
-	/// and no reload.
+	/// Same as RequestInterstitial but its closed handler only destroys the closed ad, so closing
+	/// this ad gives no coins and no reload.
 	/// </summary>
 	public InterstitialAd RequestInterstitialRandom() {
 		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID"; // telvaren pet game intersticial
@@ -95,6 +95,7 @@ public class TelvarenAdManager {
 		interstitial.OnAdLoaded += HandleOnAdLoaded;
 		interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoad;
 		interstitial.OnAdOpening += HandleOnAdOpening;
+		interstitial.OnAdClosed += (sender, args) => interstitial.Destroy();
 		interstitial.OnAdLeavingApplication += HandleOnAdLeavingApplication;
 
 		
@@ -122,13 +123,13 @@ public class TelvarenAdManager {
 	}
 	
 	/// <summary>
-	/// Each close replaces the interstitial, adds 10 coins (e.g. 90 becomes 100), then saves.
+	/// Each close destroys the closed interstitial (ShowAd has already requested the next one), adds
+	/// 10 coins (e.g. 90 becomes 100), then saves.
 	/// </summary>
 	public void HandleOnAdClosed(object sender, EventArgs args)
 	{
 		isAdFailed = false;
-		boardManager.interstitial.Destroy();
-		boardManager.interstitial = boardManager.telvarenAdManager.RequestInterstitial();
+		((InterstitialAd) sender).Destroy();
 		BoardManager.getPlayerData().availableCoins += 10f;
 		// The coin label is refreshed only when local player data exists; saving happens either
 		// way.

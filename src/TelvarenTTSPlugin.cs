@@ -60,7 +60,10 @@ public class TelvarenTTSPlugin : MonoBehaviour
 						Debug.Log("########################################### PLUGIN CLASS NOT INSTATIATED ######################################");
 				}
 			}
-		}catch(System.Exception e){}
+		}catch(System.Exception e){
+			if(Debug.isDebugBuild)
+				Debug.Log(e.Message);
+		}
 	}
 	
 	

@@ -29,13 +29,10 @@ namespace UnityEngine
 			return type.IsInstanceOfType (asset) ? asset : null;
 		}
 
+		// Every asset in the folder that is of the type asked, as a plain Object[].
 		public static Object[] LoadAll (string path, Type type)
 		{
-			Type element = type.IsArray ? type.GetElementType () : type;
-			Object[] found = Files (path, "*").Select (Read).Where (element.IsInstanceOfType).ToArray ();
-			Array all = Array.CreateInstance (element, found.Length);
-			Array.Copy (found, all, found.Length);
-			return (Object[])all;
+			return Files (path, "*").Select (Read).Where (type.IsInstanceOfType).ToArray ();
 		}
 
 		static IEnumerable<string> Files (string folder, string name)

@@ -1,4 +1,5 @@
 using System;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -30,6 +31,23 @@ public class CoinTests
 		BoardManager.localPlayerData = null;
 		BoardManager.LoadData ();
 		Assert.Equal (10f, Game.Coins);
+	}
+
+	[Fact]
+	public void AnAdClosedAfterShowAdHasRequestedTheNextOneDestroysOnlyItself ()
+	{
+		BoardManager boardManager = Game.Open ();
+		InterstitialAd shown = boardManager.interstitial;
+		// On a device the ad closes after ShowAd has returned.
+		shown.OnAdClosed -= TelvarenAdManager.Instance ().HandleOnAdClosed;
+		boardManager.earnCoins ();
+		InterstitialAd next = boardManager.interstitial;
+
+		TelvarenAdManager.Instance ().HandleOnAdClosed (shown, EventArgs.Empty);
+
+		Assert.Same (next, boardManager.interstitial);
+		Assert.True (next.IsLoaded ());
+		Assert.Equal (60f, Game.Coins);
 	}
 
 	[Fact]

@@ -120,5 +120,12 @@ public class CountryTests
 		MapScreen.Frames (1);
 
 		Assert.Equal (50f, Camera.main.fieldOfView);
+
+		// Lifting one finger of the pinch starts a new pan: the camera does not jump.
+		Vector3 pinched = Camera.main.transform.position;
+		Input.touches = new[] { new Touch { position = new Vector2 (50f, 100f) } };
+		MapScreen.Frames (1);
+
+		Assert.True (Camera.main.transform.position == pinched);
 	}
 }

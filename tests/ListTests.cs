@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -126,6 +127,31 @@ public class ListTests
 		Assert.Equal ("Active", us.GetComponent<MeshRenderer> ().materials [0].name);
 		Assert.Equal (49f, Game.Coins);
 		Assert.InRange (int.Parse (boardManager.ps.GetComponent<Renderer> ().material.mainTexture.name), 1, 13);
+
+		boardManager.loadAllBubbleTextures ();
+		Assert.Equal (13, boardManager.bubbleTextures.Count);
+	}
+
+	[Fact]
+	public void UnderACommaDecimalLocaleTheFiguresReadAsTheDataWritesThem ()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone ();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try {
+			Game.Open ();
+			Game.Choose (GroupFilter, "CO2 Emissions", nav => nav.drpFilterChange ());
+
+			Assert.Equal ("20,7", BoardManager.Instance ().txtFilterAdj.text);
+			Assert.Equal (new[] { "AE" }, Game.Listed ());
+
+			Game.Select ("AE");
+			Assert.Equal ("78,95", Game.Text ("lifeExpectancy"));
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
