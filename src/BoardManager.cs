@@ -736,9 +736,9 @@ public class BoardManager
 		}
 	public void sorButtons () {
 
-        var transforms = Object.FindObjectsOfType<CountryAction>();
+        var actions = Object.FindObjectsOfType<CountryAction>();
        
-        Array.Sort(transforms);
+        Array.Sort(actions);
 		}
 
 		public void clearTextFilter() {
@@ -1089,21 +1089,21 @@ public class BoardManager
 
 				country.gameObject.GetComponent<MeshRenderer>().materials = country.originalMaterials;
 
-				GameObject pnlCountryPrefab = Object.Instantiate (boardManager.pnlCountryPrefab);
-				pnlCountryPrefab.name = country.gameObject.name;
-				pnlCountryPrefab.AddComponent<CountryAction>();
-				pnlCountryPrefab.GetComponent<Button>().onClick.AddListener(pnlCountryPrefab.GetComponent<CountryAction>().CountryClick);
+				GameObject pnlCountry = Object.Instantiate (boardManager.pnlCountryPrefab);
+				pnlCountry.name = country.gameObject.name;
+				pnlCountry.AddComponent<CountryAction>();
+				pnlCountry.GetComponent<Button>().onClick.AddListener(pnlCountry.GetComponent<CountryAction>().CountryClick);
 
 				//add country action componenet
-				pnlCountryPrefab.GetComponent<CountryAction>().countryCode = country.countryCode;
-				pnlCountryPrefab.GetComponent<CountryAction>().countryName = country.countryName;
-				pnlCountryPrefab.GetComponent<CountryAction>().isProOnly = false;
-				pnlCountryPrefab.transform.FindChild("UIbutton").GetComponentInChildren<Text> ().text = country.gameObject.GetComponent <Country> ().countryName;
-				pnlCountryPrefab.transform.SetParent(panel.transform, false);
+				pnlCountry.GetComponent<CountryAction>().countryCode = country.countryCode;
+				pnlCountry.GetComponent<CountryAction>().countryName = country.countryName;
+				pnlCountry.GetComponent<CountryAction>().isProOnly = false;
+				pnlCountry.transform.FindChild("UIbutton").GetComponentInChildren<Text> ().text = country.gameObject.GetComponent <Country> ().countryName;
+				pnlCountry.transform.SetParent(panel.transform, false);
 
 
 				Texture2D flag = Resources.Load ("TelvarenResources/Materials/Flags/" + country.countryCode.ToLower (), typeof(Texture2D)) as Texture2D;
-				pnlCountryPrefab.transform.FindChild("Image").GetComponent<Image>().sprite = Sprite.Create(flag, 
+				pnlCountry.transform.FindChild("Image").GetComponent<Image>().sprite = Sprite.Create(flag, 
 			                                                      new Rect(0, 0, flag.width , flag.height), flagVector);
 
 			}
@@ -1123,9 +1123,9 @@ public class BoardManager
 		}
 	public void clearAllCountryMats() {
 
-			var transforms = Object.FindObjectsOfType<Country>();
+			var mapCountries = Object.FindObjectsOfType<Country>();
        
-			foreach (Country item in transforms) {
+			foreach (Country item in mapCountries) {
 				item.gameObject.GetComponent<MeshRenderer>().materials = inActiveMats;
 			}
 
@@ -1205,17 +1205,17 @@ public class BoardManager
 				boardManager.drpContinents.GetComponent<Dropdown> ().interactable = false;
 				GameObject.FindWithTag ("filterCountries").GetComponent<InputField> ().interactable = false;
 
-				var transforms = Object.FindObjectsOfType<CountryAction> ();
+				var actions = Object.FindObjectsOfType<CountryAction> ();
 
-				foreach (CountryAction item in transforms) {
+				foreach (CountryAction item in actions) {
 						if (item.GetComponentInChildren<Button> () != null) {
 								item.GetComponentInChildren<Button> ().interactable = false;
 						}
 				}
 
-				Nav[] transforms1 = Object.FindObjectsOfType<Nav> ();
+				Nav[] navs = Object.FindObjectsOfType<Nav> ();
 
-				foreach (Nav item in transforms1) {
+				foreach (Nav item in navs) {
 						item.gameObject.GetComponent<Nav> ().enabled = false;
 
 						if (item.gameObject.GetComponent<Button> () != null) {
@@ -1249,18 +1249,18 @@ public class BoardManager
 				boardManager.drpContinents.GetComponent<Dropdown> ().interactable = true;
 				GameObject.FindWithTag ("filterCountries").gameObject.GetComponent<InputField> ().interactable = true;
 
-				var transforms = Object.FindObjectsOfType<CountryAction> ();
+				var actions = Object.FindObjectsOfType<CountryAction> ();
 
-				foreach (CountryAction item in transforms) {
+				foreach (CountryAction item in actions) {
 						if (item.GetComponentInChildren<Button> () != null) {
 								item.GetComponentInChildren<Button> ().interactable = true;
 				                item.GetComponentInChildren<Button>().GetComponentInChildren<Text>().color = Color.black;
 						}
 				}
 
-				Nav[] transforms1 = Object.FindObjectsOfType<Nav> ();
+				Nav[] navs = Object.FindObjectsOfType<Nav> ();
 
-				foreach (Nav item in transforms1) {
+				foreach (Nav item in navs) {
 						item.gameObject.GetComponent<Nav> ().enabled = true;
 
 						if (item.gameObject.GetComponent<Button> () != null) {
@@ -1642,14 +1642,14 @@ public class BoardManager
 		}
 
 		public List<Country> removeEmptyCountries(Country[] countries) {
-		List<Country> removedCounty = new List<Country>();
+		List<Country> namedCountries = new List<Country>();
 
 			for (int i = 0; i < countries.Length; i++) {
 				if (countries[i].countryName != null && !countries[i].countryName.Equals(string.Empty)) {
-						removedCounty.Add(countries[i]);
+						namedCountries.Add(countries[i]);
 				}
 			}
-					return removedCounty;
+					return namedCountries;
 		}
 
 
@@ -1658,35 +1658,35 @@ public class BoardManager
 
 				Country[] countries = map.transform.GetComponentsInChildren<Country>();
 
-				List<Country> removedCounty = removeEmptyCountries(countries);
+				List<Country> namedCountries = removeEmptyCountries(countries);
 		
 				List<GameObject> answers = new List<GameObject>();
 				List<GameObject> answerOptions = new List<GameObject>();
 
-				int index = UnityEngine.Random.Range(0, removedCounty.Count);
-				Country country = removedCounty.GetRange(index,1)[0];
+				int index = UnityEngine.Random.Range(0, namedCountries.Count);
+				Country country = namedCountries.GetRange(index,1)[0];
 
 				answers.Add(country.gameObject);
 				answerOptions.Add(addOption(country.gameObject, country.gameObject));
-				removedCounty.Remove(country);
+				namedCountries.Remove(country);
 
-				index = UnityEngine.Random.Range(0, removedCounty.Count);
-				Country country1 = removedCounty.GetRange(index, 1)[0];
+				index = UnityEngine.Random.Range(0, namedCountries.Count);
+				Country country1 = namedCountries.GetRange(index, 1)[0];
 				answers.Add(country1.gameObject);
 				answerOptions.Add(addOption(country1.gameObject, null));
-				removedCounty.Remove(country1);
+				namedCountries.Remove(country1);
 
-				index = UnityEngine.Random.Range(0, removedCounty.Count);
-				Country country2 = removedCounty.GetRange(index, 1)[0];
+				index = UnityEngine.Random.Range(0, namedCountries.Count);
+				Country country2 = namedCountries.GetRange(index, 1)[0];
 				answers.Add(country2.gameObject);
 				answerOptions.Add(addOption(country2.gameObject, null));
-				removedCounty.Remove(country2);
+				namedCountries.Remove(country2);
 
-				index = UnityEngine.Random.Range(0, removedCounty.Count);
-				Country country3 = removedCounty.GetRange(index, 1)[0];
+				index = UnityEngine.Random.Range(0, namedCountries.Count);
+				Country country3 = namedCountries.GetRange(index, 1)[0];
 				answers.Add(country3.gameObject);
 				answerOptions.Add(addOption(country3.gameObject, null));
-				removedCounty.Remove(country3);
+				namedCountries.Remove(country3);
 			
 
 				boardManager.gameObjQuestion.GetComponentInChildren<Question>().answer = country.gameObject;
@@ -1816,9 +1816,9 @@ public class BoardManager
 
 	public void handleCountriesText(bool flag) {
 		
-		var transforms = Object.FindObjectsOfType<Country>();
+		var mapCountries = Object.FindObjectsOfType<Country>();
 
-		foreach(Country item in transforms) {
+		foreach(Country item in mapCountries) {
 			
 			item.gameObject.GetComponent<MeshRenderer>().materials = item.gameObject.GetComponent<Country>().originalMaterials;
 			

@@ -125,14 +125,14 @@ public class Nav : MonoBehaviour {
 
 		// This reads the dropdown on this GameObject, so this handler must be wired to the
 		// continent dropdown itself.
-		UnityEngine.UI.Dropdown drpDate = transform.gameObject.GetComponent<Dropdown>();
+		UnityEngine.UI.Dropdown drpContinent = transform.gameObject.GetComponent<Dropdown>();
 
 		// The first argument to loadCountries is false only for "All", so every other continent
 		// name is loaded as a restriction.
-		if (drpDate.options [drpDate.value].text.Contains ("All")) {
-			boardManager.loadCountries (false, drpDate.options [drpDate.value].text);
-		} else if( drpDate.options [drpDate.value].text.Contains ("All")== false){
-			boardManager.loadCountries (true, drpDate.options [drpDate.value].text);
+		if (drpContinent.options [drpContinent.value].text.Contains ("All")) {
+			boardManager.loadCountries (false, drpContinent.options [drpContinent.value].text);
+		} else if( drpContinent.options [drpContinent.value].text.Contains ("All")== false){
+			boardManager.loadCountries (true, drpContinent.options [drpContinent.value].text);
 		}
 
 	}
@@ -490,16 +490,16 @@ public class Nav : MonoBehaviour {
 	/// The prefab must contain "lblAttribute1" and "pnlValue/txtAttribute1", otherwise FindChild
 	/// returns null and this throws.
 	/// </summary>
-	public  void addAttribute(CountryDomain countryDomain, string val, string val1,Transform parent){
+	public  void addAttribute(CountryDomain countryDomain, string attributeName, string attributeValue,Transform parent){
 
 
 		GameObject cmp = Instantiate (boardManager.countryComparePrefab) as GameObject;
 
 		Text attribute0 = cmp.transform.FindChild ("lblAttribute1").GetComponent<Text> ();
-		attribute0.text = val;
+		attribute0.text = attributeName;
 
 		Text attribute1 = cmp.transform.FindChild ("pnlValue/txtAttribute1").GetComponent<Text> ();
-		attribute1.text = val1;
+		attribute1.text = attributeValue;
 
 		cmp.transform.SetParent (parent);
 
