@@ -323,16 +323,16 @@ public class BoardManager
 						boardManager.btnInfo = GameObject.FindWithTag("btnInfo").GetComponent<Button>();
 
 
-						boardManager.activeMaterial = (Material)Object.Instantiate (Resources.Load ("TelvarenResources/Materials/Active", typeof(Material))) as Material;
+						boardManager.activeMaterial = (Material)Object.Instantiate (Resources.Load ("TelvarenResources/Materials/Active", typeof(Material)));
 		            	boardManager.activeMats = new Material[1];
 		            	boardManager.activeMats[0] = boardManager.activeMaterial;
 		            
-		            	boardManager.inActiveMaterial = (Material)Object.Instantiate (Resources.Load ("TelvarenResources/Materials/InActive", typeof(Material))) as Material;
+		            	boardManager.inActiveMaterial = (Material)Object.Instantiate (Resources.Load ("TelvarenResources/Materials/InActive", typeof(Material)));
 		            	boardManager.inActiveMats = new Material[1];
 		            	boardManager.inActiveMats[0] = boardManager.inActiveMaterial;
 			
 
-						boardManager.csvFile = (TextAsset)Object.Instantiate (Resources.Load ("TelvarenResources/Files/countries", typeof(TextAsset))) as TextAsset;
+						boardManager.csvFile = (TextAsset)Object.Instantiate (Resources.Load ("TelvarenResources/Files/countries", typeof(TextAsset)));
 
 						boardManager.txtCountryName = GameObject.FindWithTag ("countryName").GetComponent<Text>();
 						boardManager.txtPhoneCode = GameObject.FindWithTag ("phoneCode").GetComponent<Text>();
@@ -610,8 +610,6 @@ public class BoardManager
 
 		public void resetCountryMats() {
 		
-			Dropdown dd = boardManager.groupFilter.GetComponent<Dropdown>();
-			
 			Transform[] t = map.transform.GetComponentsInChildren<Transform> ();
 		
 			foreach (Transform go in t) {
@@ -1706,7 +1704,6 @@ public class BoardManager
                 }
 				
 		
-				string questionText = boardManager.gameObjQuestion.GetComponentInChildren<Text>().text;
 				boardManager.gameObjQuestion.GetComponentInChildren<Text>().text = "Select correct " + theAttr;
 
 				randomizeList(answerOptions);
@@ -2054,15 +2051,15 @@ public class BoardManager
 					boardManager.continents.GetComponent<Toggle>().isOn = false;
 					boardManager.oceans.GetComponent<Toggle>().isOn = false;
 
-					boardManager.map.transform.parent.transform.FindChild("Continents").gameObject.SetActive(false);
-					boardManager.map.transform.parent.transform.FindChild("Oceans").gameObject.SetActive(false);
+					boardManager.map.transform.parent.FindChild("Continents").gameObject.SetActive(false);
+					boardManager.map.transform.parent.FindChild("Oceans").gameObject.SetActive(false);
 		}
 
 		public static bool isTablet() {
 
 				bool fReturn = false;
 
-				float screenHeight = ((float)Screen.height)/((float)Screen.dpi);
+				float screenHeight = Screen.height/Screen.dpi;
 
 				Debug.Log("Heigh inch : " + screenHeight);
 

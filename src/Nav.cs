@@ -76,7 +76,7 @@ public class Nav : MonoBehaviour {
 		if (Debug.isDebugBuild)
 			Debug.Log(transform.gameObject.name);
 
-		UnityEngine.UI.Dropdown drpFilter = boardManager.groupFilter.transform.gameObject.GetComponent<Dropdown>();
+		UnityEngine.UI.Dropdown drpFilter = boardManager.groupFilter.GetComponent<Dropdown>();
 
 
 		// The option text decides the branch. "Filter" with continent "All" loads without the
@@ -435,7 +435,7 @@ public class Nav : MonoBehaviour {
 	public  void onCompareChangeDrp2(){
 		clearChild (boardManager.compareCountryList);
 
-		Dropdown drp =	base.gameObject.GetComponent<UnityEngine.UI.Dropdown>();
+		Dropdown drp =	gameObject.GetComponent<UnityEngine.UI.Dropdown>();
 		string displayCountryName = drp.options [drp.value].text;
 
 		// The displayed name is mapped to a country key and then to a CountryDomain. The cast to
@@ -459,7 +459,7 @@ public class Nav : MonoBehaviour {
 	public  void onCompareChangeDrp1(){
 		clearChild (boardManager.primaryCountryList);
 
-		Dropdown drp =	base.gameObject.GetComponent<UnityEngine.UI.Dropdown>();
+		Dropdown drp =	gameObject.GetComponent<UnityEngine.UI.Dropdown>();
 		string displayCountryName = drp.options [drp.value].text;
 
 		string countryKey = (string)boardManager.countryMap [displayCountryName];
@@ -493,7 +493,7 @@ public class Nav : MonoBehaviour {
 	public  void addAttribute(CountryDomain countryDomain, string attributeName, string attributeValue,Transform parent){
 
 
-		GameObject cmp = Instantiate (boardManager.countryComparePrefab) as GameObject;
+		GameObject cmp = Instantiate (boardManager.countryComparePrefab);
 
 		Text attribute0 = cmp.transform.FindChild ("lblAttribute1").GetComponent<Text> ();
 		attribute0.text = attributeName;

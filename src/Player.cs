@@ -30,8 +30,7 @@ public class Player
 		// countriesVisited.Count is converted to float because totalCountries is a float, so the
 		// division keeps its fraction. For example, 37 of 195 gives 18.97. A zero totalCountries
 		// yields Infinity or NaN, not an exception.
-		float a = (float)Math.Round((countriesVisited.Count/totalCountries)*100, 2);
-		return a;
+		return (float)Math.Round((countriesVisited.Count/totalCountries)*100, 2);
 	}
 
 	// Calculates % of quiz questions the user has covered
@@ -39,8 +38,7 @@ public class Player
 	{
 		// Each country counts for three quiz keywords, so 60 keywords over 50 countries gives 40.
 		// A null list throws here.
-		float a = (float)Math.Round((quizKeyword.Count/(totalCountries*3))*100, 2);
-		return a;
+		return (float)Math.Round((quizKeyword.Count/(totalCountries*3))*100, 2);
 	}
 
 }

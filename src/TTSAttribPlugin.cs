@@ -76,8 +76,7 @@ public class TTSAttribPlugin : MonoBehaviour
 	
 	public static string _speakTTS(string pText){
 		
-		string text = string.Empty;
-		return text; 
+		return string.Empty;
 	}
 	
 	/// <summary>
@@ -87,13 +86,13 @@ public class TTSAttribPlugin : MonoBehaviour
 	/// </summary>
 	public string getVoiceText(GameObject gameObject){
 		string voiceText = string.Empty;
-		if(gameObject.transform.gameObject.transform.GetChild(2) != null){
-			voiceText = gameObject.transform.gameObject.transform.GetChild(2).GetComponent<Text>().text;
+		if(gameObject.transform.GetChild(2) != null){
+			voiceText = gameObject.transform.GetChild(2).GetComponent<Text>().text;
 			if(voiceText.Length == 0)
 				voiceText = "No Data";
 			else{
 				// A label that already reads "No Data" is spoken without a coin check.
-				if("No Data" != voiceText && !boardManager.checkAvailableCoins((int)BoardManager.COUNTRY_ATTRIB_CLICK_COST)){
+				if("No Data" != voiceText && !boardManager.checkAvailableCoins(BoardManager.COUNTRY_ATTRIB_CLICK_COST)){
 					voiceText = "Insufficient coins! please get more coins to proceed further!!!";
 				}
 			}
@@ -106,7 +105,7 @@ public class TTSAttribPlugin : MonoBehaviour
 	/// </summary>
 	public void OnMouseUp(){
 		
-		string voiceText = gameObject.transform.gameObject.transform.GetChild(2).GetComponent<Text>().text;
+		string voiceText = gameObject.transform.GetChild(2).GetComponent<Text>().text;
 		
 		if(Debug.isDebugBuild)
 			Debug.Log(voiceText);

@@ -29,8 +29,6 @@ public class TelvarenAdManager {
 	public BannerView requestBanner() {
 		string adUnitId = "YOUR_BANNER_AD_UNIT_ID"; // telvaren pet game banner
 		
-		AdSize bannerSize = new AdSize (320,50);
-		
 		BannerView bannerView = new BannerView (adUnitId, AdSize.SmartBanner, AdPosition.TopLeft);
 		
 		AdRequest request = new AdRequest.Builder ()

@@ -69,8 +69,7 @@ public class TelvarenTTSPlugin : MonoBehaviour
 	
 	public static string _speakTTS(string pText){
 		
-		string text = string.Empty;
-		return text; 
+		return string.Empty;
 	}
 	
 }
