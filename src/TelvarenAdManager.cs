@@ -32,7 +32,7 @@ public class TelvarenAdManager {
 		BannerView bannerView = new BannerView (adUnitId, AdSize.SmartBanner, AdPosition.TopLeft);
 		
 		AdRequest request = new AdRequest.Builder ()
-			.AddTestDevice ("SIMULATOR")      // Simulator.
+			.AddTestDevice (AdRequest.TestDeviceSimulator)       // Simulator.
 			.AddTestDevice ("TEST_DEVICE_ID_1")      // Asus Tablet
 			.AddTestDevice ("TEST_DEVICE_ID_2")      // Alcatel A8
 			.AddTestDevice ("TEST_DEVICE_ID_3")      // Sony Xperia M4
