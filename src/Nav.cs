@@ -278,8 +278,8 @@ public class Nav : MonoBehaviour {
 			return;
 		}
 
-		// The lowest index is 1 when stepping down, so Down cannot return to index 0, the value
-		// set when the filter was chosen. The coin check above still runs first.
+		// The lowest index is 1 when stepping down, so Down cannot return to index 0, the lowest
+		// value of the range. The coin check above still runs first.
 		if (BoardManager.filterRangeIndex <= 1)
 			return;
 		

@@ -82,7 +82,7 @@ public class TTSAttribPlugin : MonoBehaviour
 	/// <summary>
 	/// Reads the Text on child index 2, so that child must carry a Text component. An empty label
 	/// becomes "No Data". Any other label is replaced by a coins warning when the player cannot
-	/// afford COUNTRY_ATTRIB_CLICK_COST. Coins are only checked here, not spent.
+	/// afford COUNTRY_ATTRIB_CLICK_COST; when they can, checkAvailableCoins takes it.
 	/// </summary>
 	public string getVoiceText(GameObject gameObject){
 		string voiceText = string.Empty;
