@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
 
-		public void Set (float newX, float newY) { x = newX; y = newY; }
-
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
